@@ -75,7 +75,7 @@ public class GameLogic
             {
                 // Nodes are refreshed before the path search so it sees the current board.
                 MapData<Map>.instance.UpdateNode();
-                if (MapData<Map>.instance.algor == MapData<Map>.Algor.BFS)
+                if (MapData<Map>.instance.algor == Algor.Breadth1stSearch)
                 {
                     mapMatrix.BFSearch(ref flag, pointer, callbackObject, true);
                 }

@@ -1006,7 +1006,7 @@ public class Map : MapData<Map>
 	public void UpdateNode() 
 	{
         foreach ( Node node in instance.nodeList ) 
-            node.UpdateState(instance.objList.Any(o => o.transform.position.x == node.transform.position.x && o.transform.position.y == node.transform.position.y) ? NodeState.Occupied : NodeState.Empty);
+            node.UpdateState(instance.objList.Any(o => o.transform.position.x == node.transform.position.x && o.transform.position.y == node.transform.position.y) ? NodeState.Captured : NodeState.Empty);
 	}
 
 	public void UpdateObject(bool hint=false) 
