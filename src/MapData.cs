@@ -190,6 +190,8 @@ public class MapData<T> : MonoBehaviour where T:Map {
         file.Close();
     }
     protected void SaveMap () {
+        if (playMode == Mode.Endless)
+            PlayerPrefs.SetInt(playMode.ToString() + "TypeLength", typeLength);
         serializeData.objData = new List<ObjectData>();
         FileStream file = File.Open(mapData, FileMode.OpenOrCreate);
 
