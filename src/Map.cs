@@ -1032,10 +1032,10 @@ public class Map : MapData<Map>
 					switch(algor) 
 					{
 						case Algor.Breadth1stSearch:
-					 		gameLogic.mapMatrix.BFSearch(ref reset, objList[i], obj);
+					 		gameLogic.mapMatrix.BFSearch(ref reset, objList[i], obj, hint);
 						 	break;
 						 case Algor.aStar:
-						 	gameLogic.mapMatrix.aStar(ref reset, objList[i], obj);
+						 	gameLogic.mapMatrix.aStar(ref reset, objList[i], obj, hint);
 						 	break;
 					 }
 					 // Stops at the first connectable pair. With hint set, only that pair is
