@@ -431,7 +431,7 @@ public class Map : MapData<Map>
 						else if(EPointer.y == centerY.x && SPointer.y < centerY.x) SObj = objList.Where( obj => obj.transform.position.y == SPointer.y && obj.transform.position.x > SPointer.x && obj.transform.position.x <= centerX.x);
 						else 
 						{
-							if(SPointer.y == centerY.x && EPointer.y == centerY.x) break;
+							if(SPointer.x == centerX.x && EPointer.x == centerX.x) break;
 							if(SPointer.x > centerX.x) SObj = objList.Where( obj => obj.transform.position.y == SPointer.y && obj.transform.position.x < SPointer.x && obj.transform.position.x >= centerX.x);
 							else SObj = objList.Where( obj => obj.transform.position.y == SPointer.y && obj.transform.position.x > SPointer.x && obj.transform.position.x <= centerX.x);
 							if(EPointer.x > centerX.x) EObj = objList.Where( obj => obj.transform.position.y == EPointer.y && obj.transform.position.x < EPointer.x && obj.transform.position.x >= centerX.x);
