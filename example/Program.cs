@@ -128,8 +128,15 @@ public static class Program
     /// </summary>
     public static GameObject SceneObject(string name)
     {
-        return SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(Tree).FirstOrDefault(go => go.name == name)
-            ?? throw new ArgumentException(name);
+        return SceneObjects().FirstOrDefault(go => go.name == name) ?? throw new ArgumentException(name);
+    }
+
+    /// <summary>
+    /// Every object of the active scene, active or not.
+    /// </summary>
+    public static IEnumerable<GameObject> SceneObjects()
+    {
+        return SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(Tree);
     }
 
     static IEnumerable<GameObject> Tree(GameObject go)
@@ -145,7 +152,7 @@ public static class Program
         var screen = new StringBuilder();
         string scene = SceneManager.GetActiveScene().name;
         screen.AppendLine("== " + scene + " ==");
-        GameObject[] all = SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(Tree).ToArray();
+        GameObject[] all = SceneObjects().ToArray();
         Map map = MapData<Map>.instance;
         if (map != null)
         {

@@ -25,7 +25,7 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public float aspect = 9 / 16f;
+        public float aspect = 16 / 9f;
         public Rect rect = new Rect(0, 0, 1, 1);
         public bool orthographic;
         public float orthographicSize = 5f;

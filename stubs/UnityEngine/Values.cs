@@ -42,12 +42,11 @@ namespace UnityEngine
         public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
         /// <summary>
-        /// t is clamped to 0..1.
+        /// t is clamped to 0..1; t = 1 gives b exactly, as Unity documents.
         /// </summary>
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
-            t = Mathf.Clamp01(t);
-            return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
+            return new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
         }
 
         public override string ToString() { return $"({x}, {y}, {z})"; }
@@ -98,7 +97,10 @@ namespace UnityEngine
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+        /// <summary>
+        /// Worked in double, so that t = 1 gives b exactly, as Unity documents.
+        /// </summary>
+        public static float Lerp(float a, float b, float t) { return (float)(a + ((double)b - a) * Clamp01(t)); }
         public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
     }
 
