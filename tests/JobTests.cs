@@ -175,8 +175,11 @@ public class JobTests : PlayTest
     public void Job10_AHintHighlightsAJoinablePairAndSpendsOne()
     {
         Open("Classic");
+        map.UpdateMap();
+        Assert.DoesNotContain(Program.SceneObjects(), go => go.GetComponent<SelfDestruction>() != null);
         Do("press Hint");
         Assert.Equal("2", Text("hint_text"));
+        Assert.Contains(Program.SceneObjects(), go => go.GetComponent<SelfDestruction>() != null);
         Objective[] marked = GameObject.FindGameObjectsWithTag("effect").Select(e => Tile(e.transform.position.x, e.transform.position.y)).ToArray();
         Assert.Equal(marked[0].ID, marked[1].ID);
         Assert.True(Joinable(marked[0], marked[1]));
