@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -64,6 +65,20 @@ public static class Host
         return new T { name = name };
     }
 
+    /// <summary>
+    /// Gives each sprite and sound field of a script a blank placeholder named after the field.
+    /// </summary>
+    static void BlankArt(Component script)
+    {
+        foreach (FieldInfo field in script.GetType().GetFields())
+            if (field.FieldType == typeof(Sprite) || field.FieldType == typeof(AudioClip))
+            {
+                var art = (UnityEngine.Object)Activator.CreateInstance(field.FieldType);
+                art.name = field.Name;
+                field.SetValue(script, art);
+            }
+    }
+
     static GameObject Make(string name, GameObject parent = null, Vector3 position = default(Vector3), string tag = "Untagged")
     {
         var go = new GameObject(name) { tag = tag };
@@ -94,18 +109,7 @@ public static class Host
         AdsControl ads = Make<AdsControl>("AdsControl");
         ads.bgm = Make<AudioSource>("bgm", ads.gameObject);
         ads.sfx = Make<AudioSource>("sfx", ads.gameObject);
-        ads.buttonFX = Blank<AudioClip>("buttonFX");
-        ads.objFX = Blank<AudioClip>("objFX");
-        ads.coinFX = Blank<AudioClip>("coinFX");
-        ads.wrongFX = Blank<AudioClip>("wrongFX");
-        ads.winFX = Blank<AudioClip>("winFX");
-        ads.loseFX = Blank<AudioClip>("loseFX");
-        ads.starFX = Blank<AudioClip>("starFX");
-        ads.startGame1 = Blank<AudioClip>("startGame1");
-        ads.startGame2 = Blank<AudioClip>("startGame2");
-        ads.backgroundArcade = Blank<Sprite>("backgroundArcade");
-        ads.backgroundClassic = Blank<Sprite>("backgroundClassic");
-        ads.backgroundEndless = Blank<Sprite>("backgroundEndless");
+        BlankArt(ads);
         ads.max_arcade = arcadeGravity.Length;
         ads.max_classic = classicLevels;
         ads.max_hard = hardLevels;
@@ -131,10 +135,7 @@ public static class Host
         UIManager ui = Make<UIManager>("UIManager");
         ui.bgm = Make<Image>("bgm", ui.gameObject);
         ui.sfx = Make<Image>("sfx", ui.gameObject);
-        ui.bgmOn = Blank<Sprite>("bgmOn");
-        ui.bgmOff = Blank<Sprite>("bgmOff");
-        ui.sfxOn = Blank<Sprite>("sfxOn");
-        ui.sfxOff = Blank<Sprite>("sfxOff");
+        BlankArt(ui);
         return ui;
     }
 
@@ -177,9 +178,7 @@ public static class Host
         map.algor = algor;
         map.typeLength = mode == Mode.Endless ? 6 : 10;
         map.crNum = new Vector2(columns, rows);
-        map.star_disable = Blank<Sprite>("star_disable");
-        map.star_enable = Blank<Sprite>("star_enable");
-        map.star_reward = Blank<Sprite>("star_reward");
+        BlankArt(map);
         map.gameoverPop = gameoverPop;
         map.gameendPop = gameendPop;
         map.congratPop = congratPop;

@@ -32,7 +32,9 @@ namespace GoogleMobileAds.Api
         /// </summary>
         public static bool showing;
 
+#pragma warning disable CS0067 // no user closes a banner here
         public event EventHandler<EventArgs> OnAdClosed;
+#pragma warning restore CS0067
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { }
 

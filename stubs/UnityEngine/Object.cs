@@ -22,7 +22,6 @@ namespace UnityEngine
 
         public override int GetHashCode() { return id; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && !Alive(this); }
-        public override string ToString() { return name; }
 
         internal static bool Alive(Object o) { return (object)o != null && !o.destroyed; }
 

@@ -10,8 +10,6 @@ namespace UnityEngine
         public float x, y;
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-        public override string ToString() { return $"({x}, {y})"; }
     }
 
     public struct Vector3
