@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, double>> destroying = new List<KeyValuePair<Object, double>>();
         static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
-        static readonly Dictionary<string, MethodInfo> hooks = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> hooks = new Dictionary<(Type, string), MethodInfo>();
         static bool loading;
 
         /// <summary>
@@ -191,12 +191,11 @@ namespace UnityEngine
 
         static MethodInfo Hook(Type type, string name)
         {
-            string key = type.FullName + "." + name;
-            if (!hooks.TryGetValue(key, out MethodInfo method))
+            if (!hooks.TryGetValue((type, name), out MethodInfo method))
             {
                 for (Type t = type; method == null && t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
                     method = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-                hooks[key] = method;
+                hooks[(type, name)] = method;
             }
             return method;
         }
