@@ -1011,6 +1011,7 @@ public class Map : MapData<Map>
 
 	public void UpdateObject(bool hint=false) 
 	{
+		UpdateNode();
 		bool reset = false;
 		availableMove = false;
         hashConnector.Clear();

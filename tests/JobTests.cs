@@ -161,14 +161,18 @@ public class JobTests : PlayTest
         Assert.Equal(cells, map.objList.Select(o => o.transform.position).OrderBy(p => p.x).ThenBy(p => p.y));
         Assert.Contains(map.objList, o => o.transform.position != before[o]);
 
-        for (int i = 0; i < map.objList.Count; i++)
-            map.objList[i].ID = (100 + i).ToString();
-        Tile(-2.5f, 4).ID = Tile(-1.5f, 4).ID = "95";
-        Match(Tile(-2.5f, 4), Tile(-1.5f, 4));
-        before = map.objList.ToDictionary(o => o, o => o.transform.position);
-        PlayerLoop.Run(2);
-        Assert.Contains(map.objList, o => o.transform.position != before[o]);
-        Assert.Equal(2, map.shufflingTimes);
+        // Equal tiles in opposite corners of a 2 × 2 block: no pair joins.
+        Do("press Home");
+        var board = new SerializeGameData();
+        foreach (var (x, y, id) in new[] { (-2.5f, 4f, "1"), (-1.5f, 4f, "2"), (-2.5f, 3f, "2"), (-1.5f, 3f, "1") })
+            board.objData.Add(new ObjectData(new Vector3(x, y), id));
+        SerializeGameData.Write(SavePath("Classic", FileType.Map), board);
+        Open("Classic", 1);
+        bool OnesJoin() => Joinable(map.objList.First(o => o.ID == "1"), map.objList.Last(o => o.ID == "1"));
+        for (int s = 0; s < 60 && (map.gameLogic.disableEvent || !OnesJoin()); s++)
+            PlayerLoop.Run(1);
+        Assert.True(OnesJoin());
+        Assert.Equal(3, map.shufflingTimes);
     }
 
     [Fact]
