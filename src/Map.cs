@@ -819,12 +819,13 @@ public class Map : MapData<Map>
         // score.
         if(isUpdated && this.scoreText == scoreText) yield break;
         if(this.scoreText == scoreText) isUpdated = true;
-		// Ends when the text reaches newScore. Mathf.Lerp clamps t at 1, so the loop always
-		// reaches the target. At 0.025 per step the animation takes about 40 frames.
+		// Ends when the text reaches newScore. Mathf.Lerp works in float, which past 2^24 cannot
+		// hold every score, so the step where t reaches 1 writes newScore itself. At 0.025 per
+		// step the animation takes about 40 frames.
 		for ( float t = 0 ; scoreText.text != newScore.ToString() ; )
 		{
 			t += 0.025f;
-			scoreText.text = Mathf.RoundToInt(Mathf.Lerp(oldScore, newScore, t)).ToString();
+			scoreText.text = (t >= 1f ? newScore : Mathf.RoundToInt(Mathf.Lerp(oldScore, newScore, t))).ToString();
             yield return new WaitForSeconds(0.016f);
         }
         if(this.scoreText == scoreText) isUpdated = false;
