@@ -51,12 +51,13 @@ public abstract class PlayTest : IDisposable
     }
 
     /// <summary>
-    /// Opens a mode from the menu; a level given is reached by continuing a save at that level.
+    /// Opens a mode from the menu; a level given is reached by continuing a save at that level
+    /// and score.
     /// </summary>
-    protected static void Open(string mode, int level = 0)
+    protected static void Open(string mode, int level = 0, int score = 0)
     {
         if (level > 0)
-            SerializeGameData.Write(SavePath(mode, FileType.Data), new SerializeGameData(level, 0, 3, 3, 3, 0));
+            SerializeGameData.Write(SavePath(mode, FileType.Data), new SerializeGameData(level, score, 3, 3, 3, 0));
         Do("press Load " + mode);
         if (level > 0)
             Do("press LoadWithSelection false");

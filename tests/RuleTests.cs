@@ -119,10 +119,7 @@ public class RuleTests : PlayTest
     [Fact]
     public void AScoreThatFloatCannotHoldStillEndsTheTally()
     {
-        SerializeGameData.Write(SavePath("Arcade", FileType.Data), new SerializeGameData(3, 33554433, 3, 3, 3, 0));
-        Do("press Load Arcade");
-        Do("press LoadWithSelection false");
-        PlayerLoop.Run(3);
+        Open("Arcade", 3, 33554433);
         Match(LastPair());
         PlayerLoop.Run(10);
         Assert.Equal(map.score.ToString(), map.gameendPop.transform.Find("score_text").GetComponent<Text>().text);
