@@ -815,8 +815,8 @@ public class Map : MapData<Map>
 	private IEnumerator UpdateText(Text scoreText, int oldScore, int newScore, IEnumerator callback=null) 
 	{
         // Only one animation of the main score text may run at a time. A later call made while one
-        // is running is dropped. When the running one finishes, line 760 catches up to the current
-        // score.
+        // is running is dropped. When the running one finishes, the call at its end catches up to the
+        // current score.
         if(isUpdated && this.scoreText == scoreText) yield break;
         if(this.scoreText == scoreText) isUpdated = true;
 		// Ends when the text reaches newScore. Mathf.Lerp works in float, which past 2^24 cannot
