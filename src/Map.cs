@@ -11,10 +11,12 @@ using Math = System.Math;
 public class Map : MapData<Map>
 {
     /// <summary>
-    /// Saves progress and the board on quit so the round can resume.
+    /// Saves progress and the board on quit so the round can resume. A round already won or lost
+    /// has saved its outcome, so it is not written again.
     /// </summary>
     private void OnApplicationQuit() 
 	{
+		if(gameend || gameoverPop.activeInHierarchy) return;
 		SaveData();
         SaveMap();
     }
@@ -43,6 +45,9 @@ public class Map : MapData<Map>
         }
 		// Gives the scene a short delay before the save files are read and tiles are spawned.
 		yield return new WaitForSeconds(0.25f);
+		// Every board, dealt or restored, needs its bounds and centers: the border loop reads the
+		// min and max, and the gravity rules read the centers.
+		centerXY();
 		if(!File.Exists(gameData))
 		{
             // Defaults apply only when no save file exists. Classic, ClassicHard and Arcade get 3
@@ -107,8 +112,6 @@ public class Map : MapData<Map>
                     if(objectType.Count > 1) objectType.RemoveAt(position);
                     yield return new WaitForSeconds(0.01f);
                 }
-                // Must run before the border loop, which reads minX, maxX, minY and maxY.
-                centerXY();
                 for(int i=0; i<nodeBorder.Count; i++) 
 				{
                     Objective obj = Instantiate(Resources.Load("obj", typeof(Objective)) as Objective, nodeBorder[i].transform.position, Quaternion.identity, transform);
@@ -425,10 +428,10 @@ public class Map : MapData<Map>
 			            else EObj = objList.Where( obj => obj.transform.position.y == EPointer.y && obj.transform.position.x > EPointer.x && obj.transform.position.x <= centerX.y);
 			        break;
 					case false:
-						if(SPointer.x == centerX.x && EPointer.x > centerX.x) EObj = objList.Where( obj => obj.transform.position.y == EPointer.y && obj.transform.position.x < EPointer.x && obj.transform.position.y >= centerX.x);
+						if(SPointer.x == centerX.x && EPointer.x > centerX.x) EObj = objList.Where( obj => obj.transform.position.y == EPointer.y && obj.transform.position.x < EPointer.x && obj.transform.position.x >= centerX.x);
 						else if(EPointer.x == centerX.x && SPointer.x > centerX.x) SObj = objList.Where( obj => obj.transform.position.y == SPointer.y && obj.transform.position.x < SPointer.x && obj.transform.position.x >= centerX.x);
 						else if(SPointer.x == centerX.x && EPointer.x < centerX.x) EObj = objList.Where( obj => obj.transform.position.y == EPointer.y && obj.transform.position.x > EPointer.x && obj.transform.position.x <= centerX.x);
-						else if(EPointer.y == centerY.x && SPointer.y < centerY.x) SObj = objList.Where( obj => obj.transform.position.y == SPointer.y && obj.transform.position.x > SPointer.x && obj.transform.position.x <= centerX.x);
+						else if(EPointer.x == centerX.x && SPointer.x < centerX.x) SObj = objList.Where( obj => obj.transform.position.y == SPointer.y && obj.transform.position.x > SPointer.x && obj.transform.position.x <= centerX.x);
 						else 
 						{
 							if(SPointer.x == centerX.x && EPointer.x == centerX.x) break;
@@ -535,10 +538,10 @@ public class Map : MapData<Map>
 							SObj = objList.Where( obj => obj.transform.position.x == SPointer.x && obj.transform.position.y > SPointer.y);
 			                EObj = objList.Where( obj => obj.transform.position.x == EPointer.x && obj.transform.position.y < EPointer.y);
 			            }
-						else if(SPointer.x == centerX.x && EPointer.x == centerY.x && SPointer.y < EPointer.y) 
+						else if(SPointer.x == centerX.x && EPointer.x == centerX.x && SPointer.y < EPointer.y) 
 						{
 							SObj = objList.Where( obj => obj.transform.position.x == SPointer.x && obj.transform.position.y < SPointer.y);
-			                EObj = objList.Where( obj => obj.transform.position.y == EPointer.y && obj.transform.position.y > EPointer.y);
+			                EObj = objList.Where( obj => obj.transform.position.x == EPointer.x && obj.transform.position.y > EPointer.y);
 			            }
 						else if(SPointer.x == centerX.x && EPointer.x > centerX.x || EPointer.x == centerX.x && SPointer.x > centerX.x) 
 						{
@@ -575,10 +578,10 @@ public class Map : MapData<Map>
 							SObj = objList.Where( obj => obj.transform.position.x == SPointer.x && obj.transform.position.y < SPointer.y);
 			                EObj = objList.Where( obj => obj.transform.position.x == EPointer.x && obj.transform.position.y > EPointer.y);
 			            }
-						else if(SPointer.x == centerX.x && EPointer.x == centerY.x && SPointer.y < EPointer.y) 
+						else if(SPointer.x == centerX.x && EPointer.x == centerX.x && SPointer.y < EPointer.y) 
 						{
 							SObj = objList.Where( obj => obj.transform.position.x == SPointer.x && obj.transform.position.y > SPointer.y);
-			                EObj = objList.Where( obj => obj.transform.position.y == EPointer.y && obj.transform.position.y < EPointer.y);
+			                EObj = objList.Where( obj => obj.transform.position.x == EPointer.x && obj.transform.position.y < EPointer.y);
 			            }
 						else if(SPointer.x == centerX.x && EPointer.x > centerX.x || EPointer.x == centerX.x && SPointer.x > centerX.x) 
 						{
@@ -644,7 +647,7 @@ public class Map : MapData<Map>
 			{
 				SIndex = EIndex = -1;
 			}
-			else if(!evenRowNum && SPointer.y == 0 && EPointer.y == 0) { SIndex = 1; EIndex = -1;}
+			else if(!evenRowNum && SPointer.y == centerY.x && EPointer.y == centerY.x) { SIndex = 1; EIndex = -1;}
 			else 
 			{
 				switch(evenRowNum) 
@@ -679,7 +682,7 @@ public class Map : MapData<Map>
 			{
 				SIndex = EIndex = -1;
 			}
-			else if(!evenColNum && SPointer.x == 0 && EPointer.x == 0) { SIndex = 1; EIndex = -1;}
+			else if(!evenColNum && SPointer.x == centerX.x && EPointer.x == centerX.x) { SIndex = 1; EIndex = -1;}
 			else 
 			{
 				switch(evenColNum) 
@@ -754,11 +757,11 @@ public class Map : MapData<Map>
 			int SIndex = 0, EIndex = 0;
 			if(!evenColNum && SPointer.x == centerX.x && EPointer.x == centerX.x && SPointer.y > EPointer.y) 
 			{
-				SIndex = -1 ; EIndex = 1;
+				SIndex = 1 ; EIndex = -1;
 			}
 			else if(!evenColNum && SPointer.x == centerX.x && EPointer.x == centerX.x && SPointer.y < EPointer.y) 
 			{
-				SIndex = 1 ; EIndex = -1;
+				SIndex = -1 ; EIndex = 1;
 			}
 			else if(!evenColNum && (SPointer.x == centerX.x && EPointer.x > centerX.x || EPointer.x == centerX.x && SPointer.x > centerX.x)) 
 			{
@@ -830,9 +833,9 @@ public class Map : MapData<Map>
         }
         if(this.scoreText == scoreText) isUpdated = false;
 
-        // The score may have changed while this animation ran and its own update was dropped, so
-        // it chains another animation to reach the latest value.
-        if(newScore != score) StartCoroutine( UpdateText(this.scoreText, newScore, score) );
+        // The score may have changed while the main score text ran and its own update was dropped,
+        // so it chains another animation to reach the latest value. Other texts chain nothing.
+        if(this.scoreText == scoreText && newScore != score) StartCoroutine( UpdateText(this.scoreText, newScore, score) );
         if(callback != null) StartCoroutine( callback );
     }
 

@@ -232,6 +232,7 @@ public class JobTests : PlayTest
         Assert.All(GameObject.FindGameObjectsWithTag("endstar"), s => Assert.Equal("star_reward", s.GetComponent<Image>().sprite.name));
         Assert.Equal(score.ToString(), map.gameendPop.transform.Find("score_text").GetComponent<Text>().text);
         Assert.Equal(score.ToString(), map.gameendPop.transform.Find("bestscore_text").GetComponent<Text>().text);
+        PlayerLoop.Quit();
         SerializeGameData saved = SerializeGameData.Parse(SavePath("Classic", FileType.Data));
         Assert.Equal((2, score), (saved.level, saved.score));
         Assert.False(File.Exists(SavePath("Classic", FileType.Map)));

@@ -88,6 +88,36 @@ public class RuleTests : PlayTest
         Assert.Equal(new Vector3(toX, toY), watched.transform.position);
     }
 
+    /// <summary>
+    /// The same on an odd board off the origin: before the deal the cells right of x = 1.5 and
+    /// the ring left of x = -2.5 go, and the board moves up two, so five columns (the middle one at
+    /// x = -0.5) and nine rows (the middle one at y = 2). Gaps on and beside the middle lines fill.
+    /// </summary>
+    [Theory]
+    [InlineData("Arcade5", -2.5f, 1, -1.5f, 1, -2.5f, 0, -2.5f, 1)]
+    [InlineData("Arcade5", -2.5f, 2, -1.5f, 2, -2.5f, 3, -2.5f, 2)]
+    [InlineData("Arcade7", -0.5f, 1, -0.5f, 0, 0.5f, 1, -0.5f, 1)]
+    [InlineData("Arcade8", -0.5f, 4, 0.5f, 4, -1.5f, 4, -1.5f, 4)]
+    [InlineData("Arcade11", -0.5f, 5, -0.5f, 4, -0.5f, 6, -0.5f, 5)]
+    public void OnAnOddBoardTheMiddleLinesFillToo(string level, float ax, float ay, float bx, float by, float fromX, float fromY, float toX, float toY)
+    {
+        PlayerPrefs.SetString("PlayMode", "Arcade");
+        SceneManager.LoadScene(level);
+        PlayerLoop.Frame();
+        foreach (Node node in map.nodeList.Where(n => n.transform.position.x > 1.5f || n.transform.position.x < -2.5f).ToList())
+        {
+            map.nodeList.Remove(node);
+            map.nodeVisible.Remove(node);
+            node.gameObject.SetActive(false);
+        }
+        map.transform.position = new Vector3(0, 2);
+        PlayerLoop.Run(3);
+        Objective a = Tile(ax, ay), b = Tile(bx, by), watched = Tile(fromX, fromY);
+        a.ID = b.ID = "95";
+        Match(a, b);
+        Assert.Equal(new Vector3(toX, toY), watched.transform.position);
+    }
+
     [Fact]
     public void SaveScoreKeepsTheBestFiveDistinctScores()
     {
@@ -183,6 +213,7 @@ public class RuleTests : PlayTest
         map.timer = 0.5f;
         PlayerLoop.Run(1);
         Assert.True(map.gameoverPop.activeSelf);
+        PlayerLoop.Quit();
         Assert.False(File.Exists(SavePath("Endless", FileType.Data)));
         Assert.False(File.Exists(SavePath("Endless", FileType.Map)));
         Assert.Equal(-1, PlayerPrefs.GetInt("EndlessTypeLength", -1));
