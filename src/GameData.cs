@@ -26,9 +26,11 @@ public class SerializeGameData {
             return null;
         }
         
-        var output = (SerializeGameData)bf.Deserialize(file);
-        file.Close();
-        return output;
+        using (file) {
+            var output = (SerializeGameData)bf.Deserialize(file);
+            file.Close();
+            return output;
+        }
     }
     public static void Write (string path, SerializeGameData data) {
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();

@@ -109,6 +109,9 @@ public class MapData<T> : MonoBehaviour where T:Map {
         fillStar = GameObject.Find("fill_star").GetComponent<Image>();
         star = GameObject.FindGameObjectsWithTag("star").ToList().Select(s => s.GetComponent<Image>()).ToArray();
 
+        string getMode = PlayerPrefs.GetString("PlayMode");
+        playMode = getMode == "Arcade" ? Mode.Arcade : (getMode == "Classic") ? Mode.Classic : (getMode == "ClassicHard") ? Mode.ClassicHard : Mode.Endless;
+
         if (playMode != Mode.Endless)
             star.ToList().ForEach(s => s.sprite = star_disable);
         else
@@ -121,9 +124,6 @@ public class MapData<T> : MonoBehaviour where T:Map {
         lifeText.text = "-";
         fillStar.fillAmount = 0;
 
-        string getMode = PlayerPrefs.GetString("PlayMode");
-        playMode = getMode == "Arcade" ? Mode.Arcade : (getMode == "Classic") ? Mode.Classic : (getMode == "ClassicHard") ? Mode.ClassicHard : Mode.Endless;
-
         gameData = SerializeGameData.GetPath(playMode.ToString(), FileType.Data);
         mapData = SerializeGameData.GetPath(playMode.ToString(), FileType.Map);
         scoreData = SerializeGameData.GetPath(playMode.ToString(), FileType.Score);
@@ -134,7 +134,7 @@ public class MapData<T> : MonoBehaviour where T:Map {
         Congrat = false;
     }
     protected void LoadMap () {
-        FileStream file = File.Open(mapData, FileMode.OpenOrCreate);
+        using FileStream file = File.Open(mapData, FileMode.OpenOrCreate);
 
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         serializeData.objData = ((SerializeGameData)bf.Deserialize(file)).objData;
@@ -142,7 +142,7 @@ public class MapData<T> : MonoBehaviour where T:Map {
         file.Close();
     }
     protected void LoadData () {
-        FileStream file = File.Open(gameData, FileMode.OpenOrCreate);
+        using FileStream file = File.Open(gameData, FileMode.OpenOrCreate);
 
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         var sdata = (SerializeGameData)bf.Deserialize(file);
@@ -157,7 +157,7 @@ public class MapData<T> : MonoBehaviour where T:Map {
         shufflingTimes = sdata.shufflingTimes;
     }
     protected void LoadScore () {
-        FileStream file = File.Open(scoreData, FileMode.OpenOrCreate);
+        using FileStream file = File.Open(scoreData, FileMode.OpenOrCreate);
 
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         scoreList = (List<int>)bf.Deserialize(file);

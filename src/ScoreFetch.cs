@@ -48,7 +48,7 @@ public class ScoreFetch : MonoBehaviour
     public void GetScore(string path, Text[] scoreText)
     {
         // Needs no more stored scores than Text slots, or scoreText[i] goes out of range.
-        FileStream FS = File.Open(path, FileMode.Open);
+        using FileStream FS = File.Open(path, FileMode.Open);
         BinaryFormatter binaryFormatter = new BinaryFormatter();
         // Only List<int> may be rebuilt from the file; any other type name throws and the scores
         // are not loaded.
