@@ -37,7 +37,11 @@ public class AdsControl : Singleton<AdsControl, AdsControl>
 	public void RequestReward()
 	{
 		string adUnitId = string.Empty;
+#if UNITY_IOS
+		adUnitId = REWARD_IOS;
+#else
 		adUnitId = REWARD_ANDROID;
+#endif
 		rewardBaseVideo = new InterstitialAd(adUnitId);
 		rewardBaseVideo.OnAdClosed += OnRewarded;
 		AdRequest request = new AdRequest.Builder().Build();
@@ -61,7 +65,11 @@ public class AdsControl : Singleton<AdsControl, AdsControl>
 	public void RequestBanner()
 	{
 		string adUnitId = string.Empty;
+#if UNITY_IOS
+		adUnitId = IOS_BANNER_ID;
+#else
 		adUnitId = ANDROID_BANNER_ID;
+#endif
 
 		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 		bannerView.OnAdClosed += OnBannerViewClosed;
@@ -76,7 +84,11 @@ public class AdsControl : Singleton<AdsControl, AdsControl>
 	public void RequestInterstitial()
 	{
 		string adUnitId = string.Empty;
+#if UNITY_IOS
+		adUnitId = IOS_INTERSTITIAL_ID;
+#else
 		adUnitId = ANDROID_INTERSTITIAL_ID;
+#endif
 
 		interstitial = new InterstitialAd(adUnitId);
 		interstitial.OnAdClosed += OnInterstitialClosed;
