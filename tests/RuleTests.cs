@@ -60,6 +60,17 @@ public class RuleTests : PlayTest
     }
 
     /// <summary>
+    /// Makes the tiles at a and b equal, matches them, and expects the watched tile at (toX, toY).
+    /// </summary>
+    static void MatchMoves(float ax, float ay, float bx, float by, float fromX, float fromY, float toX, float toY)
+    {
+        Objective a = Tile(ax, ay), b = Tile(bx, by), watched = Tile(fromX, fromY);
+        a.ID = b.ID = "95";
+        Match(a, b);
+        Assert.Equal(new Vector3(toX, toY), watched.transform.position);
+    }
+
+    /// <summary>
     /// After matching the pair (each a level of the table), the watched tile has moved one cell.
     /// </summary>
     [Theory]
@@ -82,10 +93,7 @@ public class RuleTests : PlayTest
         Open("Arcade");
         SceneManager.LoadScene(level);
         PlayerLoop.Run(3);
-        Objective a = Tile(ax, ay), b = Tile(bx, by), watched = Tile(fromX, fromY);
-        a.ID = b.ID = "95";
-        Match(a, b);
-        Assert.Equal(new Vector3(toX, toY), watched.transform.position);
+        MatchMoves(ax, ay, bx, by, fromX, fromY, toX, toY);
     }
 
     /// <summary>
@@ -112,10 +120,7 @@ public class RuleTests : PlayTest
         }
         map.transform.position = new Vector3(0, 2);
         PlayerLoop.Run(3);
-        Objective a = Tile(ax, ay), b = Tile(bx, by), watched = Tile(fromX, fromY);
-        a.ID = b.ID = "95";
-        Match(a, b);
-        Assert.Equal(new Vector3(toX, toY), watched.transform.position);
+        MatchMoves(ax, ay, bx, by, fromX, fromY, toX, toY);
     }
 
     [Fact]
