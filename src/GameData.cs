@@ -26,11 +26,8 @@ public class SerializeGameData {
             return null;
         }
         
-        using (file) {
-            var output = (SerializeGameData)bf.Deserialize(file);
-            file.Close();
-            return output;
-        }
+        using (file)
+            return (SerializeGameData)bf.Deserialize(file);
     }
     public static void Write (string path, SerializeGameData data) {
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
