@@ -30,8 +30,7 @@ public class GameLogic
             pointer = p1;
         }
 
-        bool flag = p1 == null;
-        if (flag)
+        if (p1 == null)
         {
             clickedEffect[0].transform.position = Vector3.one * 100f;
         }
@@ -40,8 +39,7 @@ public class GameLogic
             clickedEffect[0].transform.position = p1.transform.position;
         }
 
-        bool flag2 = p2 == null;
-        if (flag2)
+        if (p2 == null)
         {
             clickedEffect[1].transform.position = Vector3.one * 100f;
             return;
@@ -66,7 +64,7 @@ public class GameLogic
             }
 
             SetPointer(callbackObject, null);
-            Singleton<AdsControl, AdsControl>.instance.PlaySoundFX(Singleton<AdsControl, AdsControl>.instance.objFX);
+            AdsControl.instance.PlaySoundFX(AdsControl.instance.objFX);
         }
         else if (pointer.GetInstanceID() != callbackObject.GetInstanceID())
         {
@@ -107,14 +105,14 @@ public class GameLogic
                     // pointer is still the first tile here, so the score uses its ID.
                     MapData<Map>.instance.UpdateScore(pointer.ID);
                     SetPointer(null, null);
-                    Singleton<AdsControl, AdsControl>.instance.PlaySoundFX(Singleton<AdsControl, AdsControl>.instance.coinFX);
+                    AdsControl.instance.PlaySoundFX(AdsControl.instance.coinFX);
                 }
                 else
                 {
                     // A matching pair with no path makes the new tile the selection, like a
                     // mismatch.
                     SetPointer(callbackObject, null);
-                    Singleton<AdsControl, AdsControl>.instance.PlaySoundFX(Singleton<AdsControl, AdsControl>.instance.wrongFX);
+                    AdsControl.instance.PlaySoundFX(AdsControl.instance.wrongFX);
                 }
 
                 MapData<Map>.instance.UpdateMap();
@@ -122,7 +120,7 @@ public class GameLogic
             else
             {
                 SetPointer(callbackObject, null);
-                Singleton<AdsControl, AdsControl>.instance.PlaySoundFX(Singleton<AdsControl, AdsControl>.instance.wrongFX);
+                AdsControl.instance.PlaySoundFX(AdsControl.instance.wrongFX);
             }
         }
     }
