@@ -926,7 +926,7 @@ public class Map : MapData<Map>
 			oldscore = score;
 			// Each star adds 10 percent, with the result truncated. For example, 105 becomes 115,
 			// because 115.5 is cut down.
-			score = (int) ((float) score * 1.1f);
+			score = (int) (score * 1.1f);
 			yield return StartCoroutine( UpdateText(goscoreText, oldscore, score, UpdateStar()) );
 			yield break;
         } 
@@ -935,7 +935,7 @@ public class Map : MapData<Map>
             AdsControl.instance.PlaySoundFX(AdsControl.instance.starFX);
             endstar.First(s => s.transform.position.x > endstar.Min(sm => sm.transform.position.x) && s.transform.position.x < endstar.Max(sm => sm.transform.position.x)).sprite = star_reward;
 			oldscore = score;
-			score = (int) ((float) score * 1.1f);
+			score = (int) (score * 1.1f);
 			yield return StartCoroutine( UpdateText(goscoreText, oldscore, score, UpdateStar()) );
 			yield break;
         } 
@@ -944,7 +944,7 @@ public class Map : MapData<Map>
             AdsControl.instance.PlaySoundFX(AdsControl.instance.starFX);
             endstar.First(s => s.transform.position.x == endstar.Max(sm => sm.transform.position.x)).sprite = star_reward;
 			oldscore = score;
-			score = (int) ((float) score * 1.1f);
+			score = (int) (score * 1.1f);
 			yield return StartCoroutine( UpdateText(goscoreText, oldscore, score, UpdateStar()) );
 			yield break;
         } 

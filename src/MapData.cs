@@ -168,20 +168,18 @@ public class MapData<T> : MonoBehaviour where T:Map {
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         FileStream file = File.Open(scoreData, FileMode.OpenOrCreate);
 
-        int scoreCopy = score;
-        
-        if (!scoreList.Contains(scoreCopy)) {
+        if (!scoreList.Contains(score)) {
             if (scoreList.Count < 5) {                
 
-                if (scoreCopy > 0) {
-                    scoreList.Add(scoreCopy);
+                if (score > 0) {
+                    scoreList.Add(score);
                 }
             }
             else {
                 Debug.Log("FETCHING NEW");
                 int lowest = scoreList.Min();                
-                if (scoreCopy > lowest) {
-                    scoreList[scoreList.IndexOf(lowest)] = scoreCopy;
+                if (score > lowest) {
+                    scoreList[scoreList.IndexOf(lowest)] = score;
                 }
             }
         }
