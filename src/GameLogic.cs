@@ -68,22 +68,22 @@ public class GameLogic
         }
         else if (pointer.GetInstanceID() != callbackObject.GetInstanceID())
         {
-            bool flag = false;
+            bool connected = false;
             if (pointer.ID == callbackObject.ID)
             {
                 // Nodes are refreshed before the path search so it sees the current board.
                 MapData<Map>.instance.UpdateNode();
                 if (MapData<Map>.instance.algor == Algor.Breadth1stSearch)
                 {
-                    mapMatrix.BFSearch(ref flag, pointer, callbackObject, true);
+                    mapMatrix.BFSearch(ref connected, pointer, callbackObject, true);
                 }
                 else
                 {
-                    mapMatrix.aStar(ref flag, pointer, callbackObject, true);
+                    mapMatrix.aStar(ref connected, pointer, callbackObject, true);
                 }
 
-                // flag is set by the search only when a clear path joins the two tiles.
-                if (flag)
+                // connected is set by the search only when a clear path joins the two tiles.
+                if (connected)
                 {
                     explosion[0].transform.position = pointer.transform.position;
                     explosion[1].transform.position = callbackObject.transform.position;

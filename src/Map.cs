@@ -883,8 +883,8 @@ public class Map : MapData<Map>
 		gameendPop.SetActive(true);
         UpdateBestScore();
         goscoreText = gameendPop.transform.Find("score_text").GetComponent<Text>();
-        gobcoreText = gameendPop.transform.Find("bestscore_text").GetComponent<Text>();
-        yield return StartCoroutine( UpdateText(goscoreText, 0, score, UpdateText(gobcoreText, 0, PlayerPrefs.GetInt(playMode.ToString() + "Bestscore"), UpdateStar())) );
+        bestscoreText = gameendPop.transform.Find("bestscore_text").GetComponent<Text>();
+        yield return StartCoroutine( UpdateText(goscoreText, 0, score, UpdateText(bestscoreText, 0, PlayerPrefs.GetInt(playMode.ToString() + "Bestscore"), UpdateStar())) );
         if(Congrat) 
 		{
 			yield return new WaitForSeconds(3);
@@ -953,7 +953,7 @@ public class Map : MapData<Map>
 		SaveScore();
         if(score > PlayerPrefs.GetInt(playMode.ToString() + "Bestscore")) 
 		{
-            StartCoroutine( UpdateText(gobcoreText, PlayerPrefs.GetInt(playMode.ToString() + "Bestscore"), score) );
+            StartCoroutine( UpdateText(bestscoreText, PlayerPrefs.GetInt(playMode.ToString() + "Bestscore"), score) );
             UpdateBestScore();
         }
 		loadable = true;
@@ -1016,7 +1016,7 @@ public class Map : MapData<Map>
 	public void UpdateObject(bool hint=false) 
 	{
 		UpdateNode();
-		bool reset = false;
+		bool connected = false;
 		availableMove = false;
         hashConnector.Clear();
 		// With exactly two objects left, they are treated as a valid move without running a path
@@ -1037,15 +1037,15 @@ public class Map : MapData<Map>
 					switch(algor) 
 					{
 						case Algor.Breadth1stSearch:
-					 		gameLogic.mapMatrix.BFSearch(ref reset, objList[i], obj, hint);
+					 		gameLogic.mapMatrix.BFSearch(ref connected, objList[i], obj, hint);
 						 	break;
 						 case Algor.aStar:
-						 	gameLogic.mapMatrix.aStar(ref reset, objList[i], obj, hint);
+						 	gameLogic.mapMatrix.aStar(ref connected, objList[i], obj, hint);
 						 	break;
 					 }
 					 // Stops at the first connectable pair. With hint set, only that pair is
 					 // highlighted and one hint is spent.
-					 if(reset) 
+					 if(connected) 
 					 {
 						availableMove = true;
 						Debug.Log("Has visible connector");
@@ -1149,10 +1149,10 @@ public class Map : MapData<Map>
         mapCamera.gameObject.SetActive(false);
         gameoverPop.SetActive(true);
         goscoreText = gameoverPop.transform.Find("score_text").GetComponent<Text>();
-        gobcoreText = gameoverPop.transform.Find("bestscore_text").GetComponent<Text>();
+        bestscoreText = gameoverPop.transform.Find("bestscore_text").GetComponent<Text>();
         // oldscore was taken before SubtractLife, which may restore the score from the
         // start-of-board snapshot. The popup therefore shows the score actually reached.
-        StartCoroutine( UpdateText(goscoreText, 0, oldscore, UpdateText(gobcoreText, 0, PlayerPrefs.GetInt(playMode.ToString() + "Bestscore"))) );
+        StartCoroutine( UpdateText(goscoreText, 0, oldscore, UpdateText(bestscoreText, 0, PlayerPrefs.GetInt(playMode.ToString() + "Bestscore"))) );
 
         AdsControl.instance.Show(AdsType.Interstitial);
 	}

@@ -49,7 +49,7 @@ public class MapData<T> : MonoBehaviour where T:Map {
     [HideInInspector]
     public int score, life, level;
     [HideInInspector]
-    public Text scoreText, shufflingText, hintText, goscoreText, gobcoreText, lifeText, levelText;
+    public Text scoreText, shufflingText, hintText, goscoreText, bestscoreText, lifeText, levelText;
 
     protected Image fillStar;
     protected Image[] star;
