@@ -1325,20 +1325,20 @@ public class Matrix
             case SearchType.HAngle:
                 // The tiles strictly between begin and end on their shared row. The endpoint tiles
                 // are never tested.
-                var AAA = MapData<Map>.instance.nodeList.Where(node =>
+                var Between = MapData<Map>.instance.nodeList.Where(node =>
               node.transform.position.x > begin.transform.position.x &&
               node.transform.position.x < end.transform.position.x &&
               node.transform.position.y == begin.transform.position.y
               );
 
                 // 6번
-                if (!AAA.Any(node => node.state == NodeState.Captured))
+                if (!Between.Any(node => node.state == NodeState.Captured))
                 {
                     if (displayPath)
                     {
                         // An offset of 0 draws the straight run through the tile centres, and the
                         // stubs point right from begin and left from end.
-                        MapData<Map>.instance.HorizontalDraw(AAA, 0f);
+                        MapData<Map>.instance.HorizontalDraw(Between, 0f);
                         MapData<Map>.instance.ObjectiveDraw(begin.transform.position.SetIndex(begin.transform.position.x + 0.5f, Vector.X), Vector3.zero);
                         MapData<Map>.instance.ObjectiveDraw(end.transform.position.SetIndex(end.transform.position.x - 0.5f, Vector.X), Vector3.zero);
                     }
@@ -1388,34 +1388,34 @@ public class Matrix
                     {
                         break;
                     }
-                    AAA =
+                    Between =
                     MapData<Map>.instance.nodeList.Where(node => node.transform.position.y ==
                     Axis1[i].transform.position.y && node.transform.position.x > Axis1[i].transform.position.x
                     && node.transform.position.x < Axis2[i].transform.position.x);
 
-                    if (!AAA.Any(node => node.state == NodeState.Captured))
+                    if (!Between.Any(node => node.state == NodeState.Captured))
                     {
                         if (displayPath)
                         {
-                            List<Node> AA = new List<Node>();
-                            List<Node> AA1 = new List<Node>();
+                            List<Node> Horizontal = new List<Node>();
+                            List<Node> Vertical = new List<Node>();
                             // Axis2[i] is drawn in the horizontal run as the corner. The columns
                             // below the crossing are drawn as the vertical legs.
-                            AA.Add(Axis2[i]);
-                            AA.AddRange(AAA);
+                            Horizontal.Add(Axis2[i]);
+                            Horizontal.AddRange(Between);
 
-                            AA1.AddRange(Axis1.Where
+                            Vertical.AddRange(Axis1.Where
                                 (
                                     nd => nd.transform.position.y < Axis1[i].transform.position.y
                                 ));
-                            AA1.AddRange(Axis2.Where
+                            Vertical.AddRange(Axis2.Where
                                 (
                                     nd => nd.transform.position.y < Axis2[i].transform.position.y
                                 ));
 
-                            MapData<Map>.instance.HorizontalDraw(AA, -0.5f);
+                            MapData<Map>.instance.HorizontalDraw(Horizontal, -0.5f);
 
-                            MapData<Map>.instance.VerticalDraw(AA1, 0.5f);
+                            MapData<Map>.instance.VerticalDraw(Vertical, 0.5f);
 
                             MapData<Map>.instance.ObjectiveDraw(begin.transform.position.
                                 SetIndex(begin.transform.position.y + 0.5f, Vector.Y)
@@ -1456,32 +1456,32 @@ public class Matrix
                     {
                         return false;
                     }
-                    AAA =
+                    Between =
                     MapData<Map>.instance.nodeList.Where(node => node.transform.position.y ==
                     Axis1[i].transform.position.y && node.transform.position.x > Axis1[i].transform.position.x
                     && node.transform.position.x < Axis2[i].transform.position.x);
 
-                    if (!AAA.Any(node => node.state == NodeState.Captured))
+                    if (!Between.Any(node => node.state == NodeState.Captured))
                     {
                         if (displayPath)
                         {
-                            List<Node> AA = new List<Node>();
-                            List<Node> AA1 = new List<Node>();
-                            AA.Add(Axis2[i]);
-                            AA.AddRange(AAA);
+                            List<Node> Horizontal = new List<Node>();
+                            List<Node> Vertical = new List<Node>();
+                            Horizontal.Add(Axis2[i]);
+                            Horizontal.AddRange(Between);
 
-                            AA1.AddRange(Axis1.Where
+                            Vertical.AddRange(Axis1.Where
                                 (
                                     nd => nd.transform.position.y > Axis1[i].transform.position.y
                                 ));
-                            AA1.AddRange(Axis2.Where
+                            Vertical.AddRange(Axis2.Where
                                 (
                                     nd => nd.transform.position.y > Axis1[i].transform.position.y
                                 ));
 
-                            MapData<Map>.instance.HorizontalDraw(AA, -0.5f);
+                            MapData<Map>.instance.HorizontalDraw(Horizontal, -0.5f);
 
-                            MapData<Map>.instance.VerticalDraw(AA1, -0.5f);
+                            MapData<Map>.instance.VerticalDraw(Vertical, -0.5f);
 
                             MapData<Map>.instance.ObjectiveDraw(begin.transform.position.
                                 SetIndex(begin.transform.position.y - 0.5f, Vector.Y)

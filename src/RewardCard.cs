@@ -10,12 +10,12 @@ public class RewardCard : MonoBehaviour
     {
         // Int Range excludes the max, so 0..3 gives Nothing to Score; Life comes only from the
         // rare roll, 96..99, 4 in 100.
-        int render = Random.Range(0, 4);
+        int random = Random.Range(0, 4);
         bool isRare = Random.Range(0, 100) > 95 ? true : false;
         if(isRare){
             reward = IReward.Life;
         }else
-        reward = (IReward)render;
+        reward = (IReward)random;
         RewardStage.instance.Render(GetComponent<Image>(), reward);
     }
 
