@@ -1167,11 +1167,10 @@ public class Map : MapData<Map>
 	public void GetHelper() 
 	{
         hintCallback = true;
-		// Hints are spent only when one is left and no animation holds input. The node states are
-		// refreshed first so the search sees the current layout.
+		// Hints are spent only when one is left and no animation holds input. UpdateObject
+		// refreshes the node states first, so the search sees the current layout.
 		if(hintTimes > 0 && !gameLogic.disableEvent) 
 		{
-		    UpdateNode();
 			UpdateObject(true);
 		}
 	}
