@@ -138,16 +138,12 @@ public class MapData<T> : MonoBehaviour where T:Map {
 
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         serializeData.objData = ((SerializeGameData)bf.Deserialize(file)).objData;
-        
-        file.Close();
     }
     protected void LoadData () {
         using FileStream file = File.Open(gameData, FileMode.OpenOrCreate);
 
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         var sdata = (SerializeGameData)bf.Deserialize(file);
-
-        file.Close();
 
         level = sdata.level;
         timer = sdata.timer != 0 ? sdata.timer : startTime;
@@ -161,8 +157,6 @@ public class MapData<T> : MonoBehaviour where T:Map {
 
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
         scoreList = (List<int>)bf.Deserialize(file);
-
-        file.Close();
     }
     public void SaveScore () {
         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();

@@ -54,7 +54,6 @@ public class ScoreFetch : MonoBehaviour
         // are not loaded.
         binaryFormatter.Binder = new ScoreListBinder();
         List<int> scoreList = (List<int>)binaryFormatter.Deserialize(FS);
-        FS.Close();
         // Sort then Reverse puts the highest score in the first Text.
         scoreList.Sort();
         scoreList.Reverse();
